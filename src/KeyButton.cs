@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Button : MonoBehaviour
+public class KeyButton : MonoBehaviour
 {
 	public Transform slot1;
 	public GameObject hero;
