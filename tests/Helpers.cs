@@ -36,6 +36,42 @@ static class Helpers
         return hero;
     }
 
+    public static T Trigger<T>(string name, float x, float y) where T : MonoBehaviour, new()
+    {
+        var script = Add<T>(name);
+        script.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+        script.gameObject.AddComponent<AudioSource>();
+        script.gameObject.AddComponent<Animator>();
+        script.transform.position = new Vector3(x, y);
+        return script;
+    }
+
+    public static EnemyController Enemy(float x, float y)
+    {
+        var enemy = Add<EnemyController>("Enemy");
+        enemy.tag = "DinamicObjects";
+        enemy.gameObject.layer = 8;
+        enemy.gameObject.AddComponent<BoxCollider2D>();
+        enemy.transform.position = new Vector3(x, y);
+        return enemy;
+    }
+
+    // The enemy's sight cone, whose rays pass through the enemies' layer 8.
+    public static LookZoneContr Cone(EnemyController enemy)
+    {
+        var cone = Add<LookZoneContr>("Cone");
+        cone.gameObject.AddComponent<MeshFilter>();
+        cone.gameObject.AddComponent<MeshRenderer>();
+        cone.transform.SetParent(enemy.transform);
+        cone.transform.position = enemy.transform.position;
+        cone.host = enemy.transform;
+        cone.mask = ~(1 << 8);
+        cone.mask_visible = 1 | 1 << 9;
+        cone.red = new Material();
+        cone.green = new Material();
+        return cone;
+    }
+
     // What the game and the stand-ins write to the console while the action runs.
     public static string Console(Action action)
     {
