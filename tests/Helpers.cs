@@ -73,7 +73,7 @@ static class Helpers
     }
 
     // What the game and the stand-ins write to the console while the action runs.
-    public static string Console(Action action)
+    public static string Logged(Action action)
     {
         TextWriter original = System.Console.Out;
         var written = new StringWriter();

@@ -65,7 +65,7 @@ public class MenuTests
     public void MenuStartShowsTheBannerRestoresTimeAndQuitsOnEscape()
     {
         Time.timeScale = 0;
-        string log = Helpers.Console(() => StartMenu());
+        string log = Logged(() => StartMenu());
         Assert.Contains("StartApp: init", log);
         Assert.Contains("StartApp: add a AUTOMATIC banner at the BOTTOM", log);
         Assert.Contains("StartApp: load an ad", log);
@@ -90,7 +90,7 @@ public class MenuTests
         Assert.Equal(1, Time.timeScale);
         Player.Run(0.9f);
         Assert.Equal("loading", Application.loadedLevelName);
-        string log = Helpers.Console(() => Player.Run(0.2f));
+        string log = Logged(() => Player.Run(0.2f));
         Assert.Contains("StartApp: remove the banner", log);
         Assert.Equal("level_1", Application.loadedLevelName);
     }

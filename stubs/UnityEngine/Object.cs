@@ -45,8 +45,7 @@ namespace UnityEngine
         static GameObject Copy(GameObject original, Transform parent)
         {
             var copy = new GameObject(original.name) { tag = original.tag, layer = original.layer, activeSelf = original.activeSelf };
-            copy.transform.parentTransform = parent;
-            parent?.children.Add(copy.transform);
+            copy.transform.SetParent(parent);
             copy.transform.localPosition = original.transform.localPosition;
             copy.transform.localRotation = original.transform.localRotation;
             copy.transform.localScale = original.transform.localScale;

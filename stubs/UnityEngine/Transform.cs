@@ -6,7 +6,7 @@ namespace UnityEngine
     public class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
-        internal Transform parentTransform;
+        Transform parentTransform;
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = new Vector3(1, 1, 1);
