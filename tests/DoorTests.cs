@@ -27,6 +27,7 @@ public class DoorTests
     {
         var door = Trigger<DoorDialogController>("Door", 5, 0);
         door.heroCotroller = hero;
+        door.GetComponent<Animator>().SetBool("close", true);
         Add<Text>("DoorClosedText");
         door.UITextComment = Add<Text>("Comment");
         var point = Add<PointController>("Point");
@@ -89,6 +90,7 @@ public class DoorTests
     public void PoweredDoorOpensWithTheBatteryAndCalmEnemies()
     {
         var door = Trigger<DoorDialogController_simply>("Door", 5, 0);
+        door.GetComponent<Animator>().SetBool("close", true);
         Add<Text>("CommentText");
         Player.Frame();
         Walk(4.5f);

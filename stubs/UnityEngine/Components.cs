@@ -71,8 +71,10 @@ namespace UnityEngine
         {
             get
             {
-                GameObject go = Player.objects.Find(o => o.activeInHierarchy && o.tag == "MainCamera" && o.GetComponent<Camera>() is Camera c && c.enabled);
-                return go?.GetComponent<Camera>();
+                foreach (GameObject go in Player.objects)
+                    if (go.activeInHierarchy && go.tag == "MainCamera" && go.GetComponent<Camera>() is Camera camera && camera.enabled)
+                        return camera;
+                return null;
             }
         }
 

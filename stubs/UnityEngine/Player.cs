@@ -15,6 +15,7 @@ namespace UnityEngine
         public static readonly List<Touch> touches = new List<Touch>();
         public static readonly List<KeyCode> keysUp = new List<KeyCode>();
         public static bool quit;
+        const float frameTime = 0.02f;
 
         public static void AddScene(string name, Action build) => scenes[name] = build;
 
@@ -52,7 +53,7 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            Time.deltaTime = 0.02f * Time.timeScale;
+            Time.deltaTime = frameTime * Time.timeScale;
             Time.time += Time.deltaTime;
             Each(mb => !mb.awake && (mb.awake = true), "Awake");
             Each(mb => mb.enabled && mb.awake && !mb.started && (mb.started = true), "Start");
@@ -75,7 +76,7 @@ namespace UnityEngine
 
         public static void Run(float seconds)
         {
-            for (int i = 0; i < Math.Round(seconds / 0.02f); i++) Frame();
+            for (int i = 0; i < Math.Round(seconds / frameTime); i++) Frame();
         }
 
         static void Load()
