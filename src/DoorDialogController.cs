@@ -40,8 +40,8 @@ public class DoorDialogController : MonoBehaviour
     void OnTriggerEnter2D(Collider2D col)
     {
 
-        // The three checks are mutually exclusive on hasKey and angryEneies, so exactly one branch
-        // runs for the hero.
+        // The three checks are mutually exclusive on hasKey and angryEneies, so at most one branch
+        // runs for the hero; the key opens the door only once.
         if (col.tag == "Hero" && !heroCotroller.hasKey && !SinglentonThings.Instance.angryEneies)
         {
 
@@ -50,8 +50,9 @@ public class DoorDialogController : MonoBehaviour
             // A new marker is spawned on every keyless entry, so repeated entries leave several.
             ShowPoint();
         }
-        if (col.tag == "Hero" && heroCotroller.hasKey && !SinglentonThings.Instance.angryEneies)
+        if (col.tag == "Hero" && heroCotroller.hasKey && !SinglentonThings.Instance.angryEneies && doorClosed)
         {
+            doorClosed = false;
             showText = false;
             GetComponent<AudioSource>().PlayOneShot(doorIsOpening);
             anim.SetBool("close", false);

@@ -21,8 +21,9 @@ public class DoorDialogController_simply : MonoBehaviour
     {
 
         // The door opens only with the battery on and no alerted enemies.
-        if (col.tag == "Hero" && !SinglentonThings.Instance.angryEneies && SinglentonThings.Instance.batteryOn)
+        if (col.tag == "Hero" && !SinglentonThings.Instance.angryEneies && SinglentonThings.Instance.batteryOn && doorClosed)
         {
+            doorClosed = false;
             GetComponent<AudioSource>().PlayOneShot(doorIsOpening);
             anim.SetBool("close", false);
             MySinglentonManager.Instance.level++;
@@ -32,14 +33,14 @@ public class DoorDialogController_simply : MonoBehaviour
         // the later message wins.
         if (col.tag == "Hero" && SinglentonThings.Instance.angryEneies)
         {
-            GetComponent<AudioSource>().PlayOneShot(doorIsOpening);
+            GetComponent<AudioSource>().PlayOneShot(doorIsClosed);
             UIText.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
             UIText.text = "Не получиться! Дерь заблокирована!";
             UIText.enabled = true;
         }
         if (col.tag == "Hero" && !SinglentonThings.Instance.batteryOn)
         {
-            GetComponent<AudioSource>().PlayOneShot(doorIsOpening);
+            GetComponent<AudioSource>().PlayOneShot(doorIsClosed);
             UIText.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
             UIText.text = "Нет питания! Нужно подключить аккумулятор!";
             UIText.enabled = true;

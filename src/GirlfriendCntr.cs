@@ -10,7 +10,8 @@ public class GirlfriendCntr : MonoBehaviour
     {
 
         GetComponent<AudioSource>().loop = true;
-        GetComponent<AudioSource>().PlayOneShot(clip);
+        GetComponent<AudioSource>().clip = clip;
+        GetComponent<AudioSource>().Play();
     }
 
     void OnTriggerEnter2D(Collider2D col)

@@ -45,9 +45,8 @@ public class KeyButton : MonoBehaviour
 	private bool CheckHeroNear ()
 	{
 		Vector3 buttonPosition = transform.position;
-		// Checks only the signed x difference, so a hero any distance to the right of the button
-		// counts as near.
-		if (buttonPosition.x - hero.transform.position.x < 2) {
+		// Checks the x distance only.
+		if (Mathf.Abs(buttonPosition.x - hero.transform.position.x) < 2) {
 			return true;
 
 		}

@@ -48,6 +48,7 @@ public class LookZoneContr : MonoBehaviour
             // Runs the sight check before the mesh rebuild, so detection does not depend on the
             // drawn cone.
             Visible();
+            Destroy(mf.mesh);
             mf.mesh = newMesh(p);
         }
     }

@@ -25,6 +25,8 @@ public class RepeatButton : Selectable
 	}
 	public override void OnPointerExit(PointerEventData eventData)
 	{
+		target.SendMessage("SetAnimFalse",SendMessageOptions.DontRequireReceiver);
+		target.SendMessage("MoveFalse",SendMessageOptions.DontRequireReceiver);
 		base.OnPointerExit(eventData);
 		this.isPressed = false;
 	}

@@ -36,7 +36,7 @@ public class electroContr : MonoBehaviour {
 		if(col.gameObject.tag == "Box")
 		{
 			// Boxes are pushed offsetX away from the point with a sound, on entry and again every
-			// physics step they stay inside.
+			// physics step they stay inside, where a new sound waits for the last one to end.
 			GetComponent<AudioSource>().PlayOneShot(shock);
 			if(transform.position.x < col.gameObject.transform.position.x)  
 				col.gameObject.transform.position = new Vector3(col.gameObject.transform.position.x+offsetX,col.gameObject.transform.position.y,col.gameObject.transform.position.z);
@@ -50,7 +50,8 @@ public class electroContr : MonoBehaviour {
 	{
 		if(col.gameObject.tag == "Box")
 		{
-			GetComponent<AudioSource>().PlayOneShot(shock);
+			if(!GetComponent<AudioSource>().isPlaying)
+				GetComponent<AudioSource>().PlayOneShot(shock);
 			if(transform.position.x < col.gameObject.transform.position.x)  
 				col.gameObject.transform.position = new Vector3(col.gameObject.transform.position.x+offsetX,col.gameObject.transform.position.y,col.gameObject.transform.position.z);
 			if(transform.position.x > col.gameObject.transform.position.x) 

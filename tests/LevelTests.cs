@@ -94,6 +94,10 @@ public class LevelTests
         Assert.False(hero.heroIsMoving);
         Assert.False(hero.GetComponent<Animator>().GetBool("walk"));
         Assert.Equal(2, hero.transform.position.x, 3);
+        button.OnPointerEnter(new PointerEventData());
+        button.OnPointerExit(new PointerEventData());
+        Assert.False(hero.heroIsMoving);
+        Assert.False(hero.GetComponent<Animator>().GetBool("walk"));
     }
 
     [Fact]

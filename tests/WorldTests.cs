@@ -19,7 +19,8 @@ public class WorldTests
         Hero(0, -3);
         LookZoneContr cone = Cone(Enemy(0, 0));
         Player.Frame();
-        Vector3[] vertices = cone.GetComponent<MeshFilter>().mesh.vertices;
+        Mesh first = cone.GetComponent<MeshFilter>().mesh;
+        Vector3[] vertices = first.vertices;
         Assert.Equal(6, vertices.Length);
         Assert.Equal(Vector3.zero, vertices[1]);
         Assert.Equal(new Vector3(0, -2.5f), vertices[4]);
@@ -28,6 +29,7 @@ public class WorldTests
         Assert.Equal(LookZoneContr.LookZoneState.find, cone.currState);
         Player.Run(0.3f);
         Assert.True(cone.gameObject.activeSelf);
+        Assert.False(first);
         Player.Run(0.2f);
         Assert.False(cone.gameObject.activeSelf);
         cone.SetMaterialGreen();

@@ -86,6 +86,7 @@ namespace UnityEngine
         public const float Rad2Deg = (float)(180 / Math.PI);
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
         public static float Acos(float f) => (float)Math.Acos(f);
+        public static float Abs(float f) => Math.Abs(f);
     }
 
     public struct Color

@@ -30,6 +30,8 @@ namespace UnityEngine
                 c.gameObject.components.Remove(c);
                 c.destroyed = true;
             }
+            else if ((object)o != null)
+                o.destroyed = true;
         }
 
         public static void DontDestroyOnLoad(Object o) => ((o as Component)?.gameObject ?? (GameObject)o).kept = true;
