@@ -61,12 +61,12 @@ public class LookZoneContr : MonoBehaviour
     {
         List<Vector3> v3 = new List<Vector3>();
         RaycastHit2D lookCenter_1, lookCenter_2, lookCenter_3, lookCenter_4, lookCenter_5;
-        Vector2 lookPointer;
-        lookPointer = new Vector2(transform.position.x, transform.position.y);
+        Vector2 lookPointer_5;
+        lookPointer_5 = new Vector2(transform.position.x, transform.position.y);
         Quaternion rotation1 = Quaternion.AngleAxis(-30f, transform.forward);
-        Vector3 lookCenterDir = rotation1 * -transform.up;
-        lookCenter_5 = Physics2D.Raycast(lookPointer, lookCenterDir, distance, mask);
-        Debug.DrawRay(lookPointer, lookCenterDir, Color.yellow);
+        Vector3 lookCenterDir_5 = rotation1 * -transform.up;
+        lookCenter_5 = Physics2D.Raycast(lookPointer_5, lookCenterDir_5, distance, mask);
+        Debug.DrawRay(lookPointer_5, lookCenterDir_5, Color.yellow);
         // A missed raycast returns point zero, so a real hit exactly at world origin is treated as
         // a miss.
         if (lookCenter_5.point != Vector2.zero)
@@ -82,11 +82,11 @@ public class LookZoneContr : MonoBehaviour
         //------------------------------------------
         v3.Add(transform.InverseTransformPoint(transform.position));
         //------------------------------------------
-        Vector2 lookPointer_2 = new Vector2(transform.position.x, transform.position.y);
+        Vector2 lookPointer_4 = new Vector2(transform.position.x, transform.position.y);
         Quaternion rotation2 = Quaternion.AngleAxis(30f, transform.forward);
-        Vector3 lookCenterDir_2 = rotation2 * -transform.up;
-        lookCenter_4 = Physics2D.Raycast(lookPointer_2, lookCenterDir_2, distance, mask);
-        Debug.DrawRay(lookPointer_2, lookCenterDir_2, Color.yellow);
+        Vector3 lookCenterDir_4 = rotation2 * -transform.up;
+        lookCenter_4 = Physics2D.Raycast(lookPointer_4, lookCenterDir_4, distance, mask);
+        Debug.DrawRay(lookPointer_4, lookCenterDir_4, Color.yellow);
         if (lookCenter_4.point != Vector2.zero)
             v3.Add(transform.InverseTransformPoint(lookCenter_4.point));
         else
@@ -96,13 +96,13 @@ public class LookZoneContr : MonoBehaviour
             v3.Add(transform.InverseTransformVector(br));
         }
         //------------------------------------
-        Vector2 lookPointer3 = new Vector2(transform.position.x, transform.position.y);
+        Vector2 lookPointer_2 = new Vector2(transform.position.x, transform.position.y);
         Quaternion rotation3 = Quaternion.AngleAxis(15f, transform.forward);
-        Vector3 lookCenterDir_3 = rotation3 * -transform.up;
-        lookCenter_2 = Physics2D.Raycast(lookPointer3, lookCenterDir_3, distance, mask);
+        Vector3 lookCenterDir_2 = rotation3 * -transform.up;
+        lookCenter_2 = Physics2D.Raycast(lookPointer_2, lookCenterDir_2, distance, mask);
         if (lookCenter_2.point != Vector2.zero)
         {
-            Debug.DrawLine(lookPointer3, lookCenter_2.point, Color.green);
+            Debug.DrawLine(lookPointer_2, lookCenter_2.point, Color.green);
             v3.Add(transform.InverseTransformPoint(lookCenter_2.point));
 
         }
@@ -113,9 +113,9 @@ public class LookZoneContr : MonoBehaviour
             v3.Add(transform.InverseTransformVector(br));
         }
         //---------------------------------------------------------------
-        Vector2 lookPointer_9 = new Vector2(transform.position.x, transform.position.y);
-        Vector3 lookCenterDir_9 = -transform.up;
-        lookCenter_1 = Physics2D.Raycast(lookPointer_9, lookCenterDir_9, distance, mask);
+        Vector2 lookPointer_1 = new Vector2(transform.position.x, transform.position.y);
+        Vector3 lookCenterDir_1 = -transform.up;
+        lookCenter_1 = Physics2D.Raycast(lookPointer_1, lookCenterDir_1, distance, mask);
         if (lookCenter_1.point != Vector2.zero)
         {
             v3.Add(transform.InverseTransformPoint(lookCenter_1.point));
@@ -127,13 +127,13 @@ public class LookZoneContr : MonoBehaviour
             v3.Add(transform.InverseTransformVector(br));
         }
         //----------------------------------------
-        Vector2 lookPointer_10 = new Vector2(transform.position.x, transform.position.y);
+        Vector2 lookPointer_3 = new Vector2(transform.position.x, transform.position.y);
         Quaternion rotation4 = Quaternion.AngleAxis(-15f, transform.forward);
-        Vector3 lookCenterDir_4 = rotation4 * -transform.up;
-        lookCenter_3 = Physics2D.Raycast(lookPointer_10, lookCenterDir_4, distance, mask);
+        Vector3 lookCenterDir_3 = rotation4 * -transform.up;
+        lookCenter_3 = Physics2D.Raycast(lookPointer_3, lookCenterDir_3, distance, mask);
         if (lookCenter_3.point != Vector2.zero)
         {
-            Debug.DrawLine(lookPointer_10, lookCenter_3.point, Color.green);
+            Debug.DrawLine(lookPointer_3, lookCenter_3.point, Color.green);
             v3.Add(transform.InverseTransformPoint(lookCenter_3.point));
         }
         else
@@ -153,12 +153,7 @@ public class LookZoneContr : MonoBehaviour
     public Mesh newMesh(Vector3[] vertices)
     {
         Mesh m = new Mesh();
-        Vector3[] ver = new Vector3[vertices.Length];
-        for (int i = 0; i < vertices.Length; i++) ver[i] = vertices[i];
-        m.vertices = ver;
-        // This empty array is replaced on the next line.
-        int[] mas = new int[12];
-        m.triangles = mas;
+        m.vertices = vertices;
         // Winding order decides which side faces the camera; reversing it hides the cone.
         m.triangles = new int[] { //порядок тригонометр!
             0, 1, 5,
@@ -208,9 +203,9 @@ public class LookZoneContr : MonoBehaviour
         Vector3 v2 = Vector3.Normalize(hero.position - host.transform.position);
         // Gives the angle in radians between the facing and the hero; it is compared in degrees
         // against angleVisible.
-        float finish = Mathf.Acos(Vector3.Dot(v1, v2));
+        float angle = Mathf.Acos(Vector3.Dot(v1, v2));
         Debug.DrawRay(host.transform.position, direction, Color.red);
-        if (finish * Mathf.Rad2Deg < angleVisible)
+        if (angle * Mathf.Rad2Deg < angleVisible)
         {
             Vector3 dir = hero.position - host.transform.position;
             Debug.DrawRay(host.transform.position, dir, Color.green);
