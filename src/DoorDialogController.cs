@@ -66,7 +66,7 @@ public class DoorDialogController : MonoBehaviour
         if (col.tag == "Hero" && SinglentonThings.Instance.angryEneies)
         {
             GetComponent<AudioSource>().PlayOneShot(doorIsClosed);
-            UITextComment.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+            UITextComment.transform.position = transform.position;
             UITextComment.text = "Не получится! Не успею открыть!";
             UITextComment.enabled = true;
         }

@@ -34,14 +34,14 @@ public class DoorDialogController_simply : MonoBehaviour
         if (col.tag == "Hero" && SinglentonThings.Instance.angryEneies)
         {
             GetComponent<AudioSource>().PlayOneShot(doorIsClosed);
-            UIText.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+            UIText.transform.position = transform.position;
             UIText.text = "Не получиться! Дерь заблокирована!";
             UIText.enabled = true;
         }
         if (col.tag == "Hero" && !SinglentonThings.Instance.batteryOn)
         {
             GetComponent<AudioSource>().PlayOneShot(doorIsClosed);
-            UIText.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+            UIText.transform.position = transform.position;
             UIText.text = "Нет питания! Нужно подключить аккумулятор!";
             UIText.enabled = true;
         }

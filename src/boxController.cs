@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class boxController : MonoBehaviour
 {
-    RepeatButton reppeatButton;
+    RepeatButton repeatButton;
     public float clampMaxValue_x;
     public float clampMaxValue_y;
     public float clampMinValue_x;

@@ -22,7 +22,7 @@ public class eforkScript : MonoBehaviour {
 	public AudioClip whitenoise;
 	public AudioClip take;
 
-	private AudioSource clip;
+	private AudioSource audioSource;
 	
 	private Rigidbody2D rd_child;
 	
@@ -35,7 +35,7 @@ public class eforkScript : MonoBehaviour {
 		// Only the electricity socket needs a Switcher, so a battery fork can leave it unset.
 		if (currentSocket == typeSocket.electricitySocket)
 			switcher = switcher.GetComponent<Switcher> ();
-		clip = GetComponentInParent<AudioSource>();
+		audioSource = GetComponentInParent<AudioSource>();
 	}
 	// Update is called once per frame
 	void Update () {
@@ -47,7 +47,7 @@ public class eforkScript : MonoBehaviour {
 	{
 		if (col.gameObject.tag == "Socket") {
 			// Plays the plug-in sound once on entering a socket.
-			clip.PlayOneShot( take );
+			audioSource.PlayOneShot( take );
 		}
 	}
 	    /// <summary>
@@ -58,20 +58,20 @@ public class eforkScript : MonoBehaviour {
 	    {
 			// if picture
 			if (col.gameObject.tag == "Socket") {
-				clip.clip = whitenoise;
+				audioSource.clip = whitenoise;
 	            if (!switcher.switch_on) 
 	            {
 	                anim.SetBool ("TvInSocket", true);
 	                anim.SetBool ("Electricity", false);
-	                clip.Stop();
+	                audioSource.Stop();
 	            }
 	            if (switcher.switch_on) 
 	            {
 	                anim.SetBool ("TvInSocket", true);
 					anim.SetBool ("Electricity", true);
 					// The guard keeps the noise from restarting on every step.
-					if (!clip.isPlaying)
-						clip.Play();
+					if (!audioSource.isPlaying)
+						audioSource.Play();
 	            }
 				SinglentonThings.Instance.TvOn = true;
 				// While the hero carries it, the fork is not snapped; otherwise its parent locks
